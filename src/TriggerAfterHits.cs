@@ -1,0 +1,43 @@
+using UnityEngine;
+
+public class TriggerAfterHits : MonoBehaviour
+{
+    public int noOfHits = 1;
+
+    private int totalHits;
+
+    public CutAndWoundManager.CutAndWoundEvent OnHitsCompeleted;
+
+    bool isDone =false;
+
+    public GameObject CurrentWound;
+
+    public GameObject NextWound;
+
+    private void Awake()
+    {
+        totalHits = noOfHits;
+    }
+
+    /// <summary>
+    /// The sound plays on every hit. Completion fires on the hit after totalHits reaches zero, so
+    /// noOfHits = 1 needs two hits; isDone keeps it from firing again.
+    /// </summary>
+    public void Hit()
+    {
+        SingeltonBase<SoundManager>.Instance.PlayIceSound();    
+        if (!isDone && totalHits == 0)
+        {
+            isDone = true;
+            OnHitsCompeleted.Invoke(0);
+            Debug.Log("Section Completed");
+            if(CurrentWound)
+              CurrentWound.SetActive(false);
+            if (NextWound)
+                NextWound.SetActive(true);
+        }
+        totalHits--;
+    }
+    
+    
+}
