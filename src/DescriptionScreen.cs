@@ -119,11 +119,12 @@ public class DescriptionScreen : MonoBehaviour
     }
 
     /// <summary>
-    /// The doctor is only moved; docScaleTweenType and docFinalScale are not used here.
+    /// The doctor is moved and scaled, as the patient is.
     /// </summary>
     public void AnimateDoc()
     {          
         LeanTween.move(docImage,docFinalPostion,docAnimtime).setEase(docTweenType);
+        LeanTween.scale(docImage,docFinalScale,docAnimtime).setEase(docScaleTweenType);
     }
 
     public void AnimatePatient()

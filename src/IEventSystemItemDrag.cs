@@ -79,9 +79,8 @@ public class IEventSystemItemDrag : MonoBehaviour, IPointerDownHandler, IDragHan
 			// if item is Already not on position then move slowly on dragged Position
 			if (transform.localPosition != _startPosition)
 			{
-                // interplateValue keeps growing and is never reset, so the lerp factor reaches 1
-                // after about 1 / MoveBackSpeed seconds (1 s at speed 1) and later returns snap at
-                // once.
+                // interplateValue grows from 0 at each release, so the lerp factor reaches 1 after
+                // about 1 / MoveBackSpeed seconds (1 s at speed 1).
                 float Step = (MoveBackSpeed) * Time.deltaTime;
                 interplateValue += Step;
                 //Lerp position slowly after each frame
@@ -206,6 +205,7 @@ public class IEventSystemItemDrag : MonoBehaviour, IPointerDownHandler, IDragHan
         if (ReturnToOrigin)
         {
 			moveBackToOrigin = true;
+            interplateValue = 0f;
         }
 
         else

@@ -16,7 +16,7 @@ public class SceneManager1 : MonoBehaviour {
     /// </summary>
     [SerializeField] Tasks[] tasks;
     int taskNumber;
-    public enum States { Tournque, Cotton, Needle, bandage, Sanitizer, Stitch, Forceps, Laser, Ice, Ointment }
+    public enum States { Tournque, Cotton, Needle, bandage, Sanitizer, Stitch, Forceps, Laser, Ice, Ointment, DecideWoundRinse }
     public States taskState;
 
     public DialogueSystem dialogue;

@@ -25,7 +25,7 @@ public class ScissorCutting : MonoBehaviour
     public GameObject Tutorial;
 
     /// <summary>
-    /// The third call across all instances ends the cutting task.
+    /// The third call across all instances ends the cutting task and sets the shared count back to 0.
     /// </summary>
     public void Cut(Sprite nextImage)
     {
@@ -37,6 +37,7 @@ public class ScissorCutting : MonoBehaviour
         appendixImage.sprite = nextImage;
         if (count == 3)
         {
+            count = 0;
             CuttingPanelManager.Instance.EndTask();
         }
     }

@@ -20,12 +20,13 @@ public class TriggerAfterHits : MonoBehaviour
     }
 
     /// <summary>
-    /// The sound plays on every hit. Completion fires on the hit after totalHits reaches zero, so
-    /// noOfHits = 1 needs two hits; isDone keeps it from firing again.
+    /// The sound plays on every hit. Completion fires on the hit that brings totalHits to zero, so
+    /// noOfHits = 1 needs one hit; isDone keeps it from firing again.
     /// </summary>
     public void Hit()
     {
         SingeltonBase<SoundManager>.Instance.PlayIceSound();    
+        totalHits--;
         if (!isDone && totalHits == 0)
         {
             isDone = true;
@@ -36,7 +37,6 @@ public class TriggerAfterHits : MonoBehaviour
             if (NextWound)
                 NextWound.SetActive(true);
         }
-        totalHits--;
     }
     
     

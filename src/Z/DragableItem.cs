@@ -72,8 +72,8 @@ namespace Z
         }
 
         /// <summary>
-        /// Handlers are added on every enable and never removed, so enabling the item again adds
-        /// the same handler a second time.
+        /// Handlers are added on every enable and removed on every disable, so one subscription
+        /// stands at a time.
         /// </summary>
         void OnEnable()
         {
@@ -83,6 +83,14 @@ namespace Z
             _dragComponent.PointerReleased += PointerReleased;
             _dragComponent.ObjectBackToOrigin += ObjectBackToOrigin;
 
+        }
+
+        void OnDisable()
+        {
+            _dragComponent.PointerStart -= PointerStart;
+            _dragComponent.PointerDragged -= PointerDragged;
+            _dragComponent.PointerReleased -= PointerReleased;
+            _dragComponent.ObjectBackToOrigin -= ObjectBackToOrigin;
         }
 
 
