@@ -73,7 +73,7 @@ namespace UnityEngine {
         public static float volume = 1;
     }
 
-    /// <summary>No sound device: what would be heard is logged as "name plays clip".</summary>
+    /// <summary>No sound device: what would be heard is logged as "name plays clip"; without a clip nothing is.</summary>
     public class AudioSource : Behaviour {
         public AudioClip clip;
         public float volume = 1;
@@ -85,8 +85,8 @@ namespace UnityEngine {
         public void Stop() { isPlaying = false; }
         public void PlayOneShot(AudioClip oneShot) { Heard(oneShot); }
         void Heard(AudioClip sound) {
-            if (!mute && volume > 0 && AudioListener.volume > 0)
-                Debug.Log(name + " plays " + (sound ? sound.name : "nothing"));
+            if (sound && !mute && volume > 0 && AudioListener.volume > 0)
+                Debug.Log(name + " plays " + sound.name);
         }
     }
 
