@@ -26,11 +26,15 @@ public class LTDescr {
         if (loopType == LeanTweenType.once) loopType = LeanTweenType.clamp;
         return this;
     }
-    public LTDescr setLoopPingPong() { return setLoopType(LeanTweenType.pingPong); }
-    /// <summary>clamp restarts from the beginning, pingPong goes back and forth; without setRepeat, for ever.</summary>
+    /// <summary>Back and forth; without setRepeat, for ever.</summary>
+    public LTDescr setLoopPingPong() {
+        loopType = LeanTweenType.pingPong;
+        if (loops == 0) loops = -1;
+        return this;
+    }
+    /// <summary>How a repeated tween loops: clamp restarts from the beginning, pingPong goes back and forth.</summary>
     public LTDescr setLoopType(LeanTweenType loopType) {
         this.loopType = loopType;
-        if (loopType != LeanTweenType.once && loops == 0) loops = -1;
         return this;
     }
 

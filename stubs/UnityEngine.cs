@@ -96,7 +96,7 @@ namespace UnityEngine {
             Host.Fill(c);
             components.Add(c);
             if (c is MonoBehaviour mb) Host.behaviours.Add(mb);
-            Host.Refresh(this);
+            if (c is Behaviour b && Host.suspend == 0 && !dead) b.Sync(activeInHierarchy);
             return c;
         }
         public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
