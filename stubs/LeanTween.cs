@@ -5,7 +5,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-public enum LeanTweenType { notUsed, linear, easeOutSine, easeInOutSine, easeInOutCirc, easeOutCubic, once, clamp, pingPong }
+public enum LeanTweenType { notUsed, linear, easeOutSine, easeInOutCirc, easeOutCubic, once, clamp, pingPong }
 
 public class LTDescr {
     internal UnityEngine.Object target;
@@ -68,7 +68,6 @@ public class LTDescr {
     float Ease(float t) {
         switch (ease) {
             case LeanTweenType.easeOutSine: return (float)Math.Sin(t * Math.PI / 2);
-            case LeanTweenType.easeInOutSine: return (float)(-(Math.Cos(Math.PI * t) - 1) / 2);
             case LeanTweenType.easeInOutCirc:
                 return t < 0.5f ? (float)(1 - Math.Sqrt(1 - 4 * t * t)) / 2 : (float)(Math.Sqrt(1 - Math.Pow(-2 * t + 2, 2)) + 1) / 2;
             case LeanTweenType.easeOutCubic: return 1 - (float)Math.Pow(1 - t, 3);

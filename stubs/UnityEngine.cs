@@ -66,7 +66,6 @@ namespace UnityEngine {
         bool active = true;
         public string tag = "Untagged";
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) {
             this.name = name;
             components.Add(new RectTransform { gameObject = this });
@@ -136,7 +135,7 @@ namespace UnityEngine {
         public Vector3 localScale = Vector3.one;
         public Quaternion rotation = Quaternion.identity;
 
-        public Transform parent { get { return _parent; } set { SetParent(value); } }
+        public Transform parent { get { return _parent; } }
         public Vector3 position {
             get { return _parent is null ? localPosition : _parent.position + localPosition; }
             set { localPosition = _parent is null ? value : value - _parent.position; }

@@ -5,7 +5,7 @@ using System.Collections;
 using UnityEngine;
 
 public static class iTween {
-    public enum EaseType { linear, easeOutSine, easeOutCubic }
+    public enum EaseType { linear, easeOutCubic }
 
     public static Hashtable Hash(params object[] args) {
         Hashtable hash = new Hashtable();
@@ -19,7 +19,6 @@ public static class iTween {
         bool local = args["isLocal"] is bool b && b;
         Vector3 to = local ? t.localPosition : t.position, from = to;
         if (args.ContainsKey("x")) from.x = Convert.ToSingle(args["x"]);
-        if (args.ContainsKey("y")) from.y = Convert.ToSingle(args["y"]);
         if (local) t.localPosition = from; else t.position = from;
         LTDescr tween = local
             ? LeanTween.Add(t, () => t.localPosition, v => t.localPosition = v, to, Convert.ToSingle(args["time"]))
