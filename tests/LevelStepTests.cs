@@ -100,12 +100,13 @@ public class LevelStepTests : SceneTest {
         Assert.True(level.isLevelFinished);
     }
 
-    static void Drop(DraggHandler tool, GameObject slot) {
+    /// <summary>A drag of tool over slot, dropped there, as the event system sends it.</summary>
+    static void Drag<T>(T tool, Component slot) where T : IBeginDragHandler, IDragHandler, IEndDragHandler {
         PointerEventData pointer = Pointer();
         tool.OnBeginDrag(pointer);
         Input.mousePosition = slot.transform.position;
         tool.OnDrag(pointer);
-        slot.GetComponent<ItemToBePlaced>().OnDrop(pointer);
+        slot.GetComponent<IDropHandler>().OnDrop(pointer);
         tool.OnEndDrag(pointer);
     }
 
@@ -147,7 +148,7 @@ public class LevelStepTests : SceneTest {
         Assert.Equal("Tie the tourniquet", MessageBox.instance.text.text);
         Host.Run(0.7f);
         Assert.Equal(400f, scene.equipmentsTray.transform.localPosition.x);
-        Drop(scene.medicEquipments[0].GetComponent<DraggHandler>(), tasks[0].taskPlacement);
+        Drag(scene.medicEquipments[0].GetComponent<DraggHandler>(), tasks[0].taskPlacement.transform);
         Assert.Same(tasks[0].taskPlacement.transform, scene.medicEquipments[0].transform.parent);
         scene.AnimPlay();
         Host.Run(0.2f);
@@ -326,11 +327,7 @@ public class LevelStepTests : SceneTest {
 
         panel.SelectedItem(3);
         Host.Frame();
-        PointerEventData pointer = Pointer();
-        needle.OnBeginDrag(pointer);
-        needle.OnDrag(pointer);
-        stitchSlot.OnDrop(pointer);
-        needle.OnEndDrag(pointer);
+        Drag(needle, stitchSlot);
         Host.Run(0.1f);
         Assert.Same(stitchSlot.transform, needle.transform.parent);
         Assert.Equal("frame1", stitchSlot.GetComponent<Image>().sprite.name);
@@ -353,15 +350,6 @@ public class LevelStepTests : SceneTest {
             for (int i = 0; i < 3; i++) cutter.Cut(null);
             Assert.True(step.taskEnd);
         }
-    }
-
-    static void DragPad(DragHandlerCardicArrest pad, ItemToBePlacedcardicArrest slot) {
-        PointerEventData pointer = Pointer();
-        pad.OnBeginDrag(pointer);
-        Input.mousePosition = slot.transform.position;
-        pad.OnDrag(pointer);
-        slot.OnDrop(pointer);
-        pad.OnEndDrag(pointer);
     }
 
     [Fact]
@@ -406,11 +394,11 @@ public class LevelStepTests : SceneTest {
         root.SetActive(true);
         Host.Frame();
 
-        DragPad(handles[0], slots[1]);
+        Drag(handles[0], slots[1]);
         Assert.Equal("Tray0", handles[0].transform.parent.name);
         Assert.Equal(Vector3.zero, handles[0].transform.localPosition);
-        DragPad(handles[0], slots[0]);
-        DragPad(handles[1], slots[1]);
+        Drag(handles[0], slots[0]);
+        Drag(handles[1], slots[1]);
         Assert.Same(slots[1].transform, handles[1].transform.parent);
         Assert.True(shock.activeSelf);
 
