@@ -131,6 +131,7 @@ public static class Program {
         Host.Reset();
         PlayerPrefs.DeleteAll();
         UserPrefs.Load();
+        // A player who has reached level 8.
         UserPrefs.unlockLevelsArrays[0] = 8;
         Host.RegisterPrefab("Levels/LevelCardicArrest", BuildLevel);
         Host.RegisterPrefab("MenusNew/LevelComplete", BuildLevelComplete);
