@@ -14,7 +14,7 @@ namespace UnityEngine {
         public static float time { get { return (float)now; } }
         public static float deltaTime;
         public static float timeScale = 1;
-        public static int frameCount;
+        internal static int frameCount;
     }
 
     public static class Input {

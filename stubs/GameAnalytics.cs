@@ -3,7 +3,7 @@
 using UnityEngine;
 
 namespace GameAnalyticsSDK {
-    public enum GAProgressionStatus { Undefined, Start, Complete, Fail }
+    public enum GAProgressionStatus { Start, Complete, Fail }
 
     public static class GameAnalytics {
         public static void NewDesignEvent(string eventName) {
