@@ -34,6 +34,8 @@ public class CutAndWoundManager : MonoBehaviour {
     }
 
     void Start () {
+        // Counts left by an unfinished play would end this level's sweeps or wounds early.
+        ItemToBePlaced.count = ItemToBePlaced.LocalCount = 0;
         BeginTask();
     }
 

@@ -34,6 +34,8 @@ public class CuttingPanelManager : MonoBehaviour {
     }
 
     void Start () {
+        // A count left by an unfinished play would end this level's scissor, drill or screw step early.
+        ScissorCutting.count = 0;
         tasks[ taskNumber ].taskbuton.interactable = true;
         if ( tasks[ taskNumber ].TutorialImage )
             tasks[ taskNumber ].TutorialImage.SetActive( true );

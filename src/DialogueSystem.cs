@@ -29,12 +29,12 @@ public class DialogueSystem : MonoBehaviour {
 
         num++;
         // The last line swaps the next button for the start-surgery button and does not index past
-        // the end.
+        // the end. On the start panel the line was written above, so it is not written over here.
         if (num == dialogues.Length) {
             startSurgeryButton.SetActive(true);
             nextDialogueButton.SetActive(false);
         }
-        else {
+        else if (gameObject.transform.parent.name != "LevelStartPanel") {
             dialogueText.text = dialogues[num].ToString();
         }
 

@@ -154,18 +154,16 @@ public class IEventSystemItemDrag : MonoBehaviour, IPointerDownHandler, IDragHan
             return;
         }
 
-        Vector3 temp = new Vector3(tempPos.x, tempPos.y, 0);
+        Vector3 temp = new Vector3(tempPos.x, tempPos.y, 0) + _Offset;
 
         // On a locked axis the current world coordinate is kept, so the item moves only along the
         // free axis.
         if (_DragDirection == DragDirection.horizontal)
-            temp = new Vector3(tempPos.x, transform.position.y, 0);
+            temp = new Vector3(temp.x, transform.position.y, temp.z);
 
 
         if (_DragDirection == DragDirection.vertical)
-            temp = new Vector3(transform.position.x, tempPos.y, 0);
-
-        temp += _Offset;
+            temp = new Vector3(transform.position.x, temp.y, temp.z);
 
         _rectTransform.position = temp;
 

@@ -97,6 +97,8 @@ public class LevelSettingsMenuEventListner : MonoBehaviour
             SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.UNMUTEMUSIC);
             UserPrefs.isMusic = true;
             soundBtn.sprite = sprtSoundOff;
+            // The menu's Start and its sound buttons saved the muted music; what is restored is saved.
+            UserPrefs.Save();
         }
     }
 

@@ -332,15 +332,19 @@ public class GameFlowTests : SceneTest {
     }
 
     [Fact]
-    public void Settings_SoundBackOn_KeepsTheSeparateMusicChoice_AndToggleSetsTheVolume() {
+    public void Settings_SoundBackOn_KeepsTheSeparateMusicChoice_ToggleSetsTheVolume_AndClosingSavesTheMusicOn() {
         LevelSettingsMenuEventListner settings = Settings();
 
-        settings.MuteSound();
+        settings.ToggleSound();
+        Assert.Equal(0f, AudioListener.volume);
         settings.UnmuteSound();
         Assert.True(UserPrefs.isSound);
         Assert.True(SoundManager.Instance.musicSource.mute);
-        settings.ToggleSound();
-        Assert.Equal(0f, AudioListener.volume);
+        settings.HideMenu();
+        Assert.False(SoundManager.Instance.musicSource.mute);
+        Host.Reset();
+        UserPrefs.Load();
+        Assert.True(UserPrefs.isMusic);
     }
 
     [Fact]

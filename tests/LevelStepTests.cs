@@ -61,6 +61,14 @@ public class LevelStepTests : SceneTest {
         dialogue.NextDialogue();
         Assert.True(dialogue.startSurgeryButton.activeSelf);
         Assert.False(dialogue.nextDialogueButton.activeSelf);
+
+        GameObject startPanel = Obj("LevelStartPanel");
+        DialogueSystem first = Dialogue(startPanel, 4);
+        startPanel.SetActive(true);
+        Host.Frame();
+        List<string> seen = new List<string> { first.dialogueText.text };
+        while (!first.startSurgeryButton.activeSelf) { first.NextDialogue(); seen.Add(first.dialogueText.text); }
+        Assert.Equal(new[] { "line0", "line1", "line2", "line3" }, seen);
     }
 
     [Fact]
@@ -225,11 +233,14 @@ public class LevelStepTests : SceneTest {
         stitch.appendixImage = Add<Image>("Skin", root);
         ItemToBePlaced bandage = Add<ItemToBePlaced>("Bandage", root);
         bandage.WoundAndCutStage = true;
+        ItemToBePlaced.count = ItemToBePlaced.LocalCount = 1; // left by a play that timed out mid-sweep
         root.SetActive(true);
         Host.Frame();
 
         Assert.Equal(States.Sanitizer, manager.currenttaskState);
         sanitizer[0].OnPointerEnter(Pointer());
+        Assert.Equal(States.Sanitizer, manager.currenttaskState);
+        Assert.True(wound.activeSelf);
         Host.Run(0.1f);
         sanitizer[1].OnPointerEnter(Pointer());
         Assert.True(sanitizer[1].GetComponent<CanvasGroup>().blocksRaycasts);
@@ -335,8 +346,8 @@ public class LevelStepTests : SceneTest {
     }
 
     [Fact]
-    public void ScissorCuts_EndTheStepAgain_WhenTheLevelIsPlayedAgain() {
-        for (int play = 0; play < 2; play++) {
+    public void ScissorCuts_EndTheStepAtTheThirdCut_AfterAnUnfinishedOrAFinishedPlay() {
+        for (int play = 0; play < 3; play++) {
             Host.Reset();
             GameObject root = Obj("Level");
             CuttingPanelManager panel = root.AddComponent<CuttingPanelManager>();
@@ -346,9 +357,12 @@ public class LevelStepTests : SceneTest {
             ScissorCutting cutter = Add<ScissorCutting>("Cutter", root);
             cutter.appendixImage = Add<Image>("Appendix", root);
             root.SetActive(true);
+            Host.Frame();
 
-            for (int i = 0; i < 3; i++) cutter.Cut(null);
-            Assert.True(step.taskEnd);
+            for (int i = 0; i < 2; i++) cutter.Cut(null);
+            Assert.False(step.taskEnd);
+            if (play > 0) cutter.Cut(null); // the first play times out after two cuts
+            Assert.Equal(play > 0, step.taskEnd);
         }
     }
 
@@ -467,7 +481,7 @@ public class LevelStepTests : SceneTest {
     }
 
     [Fact]
-    public void Drag_OnALockedAxis_KeepsTheOtherCoordinate_AndAnOnTriggerItemGoesBackWithItsAnimatorOn() {
+    public void Drag_OnALockedAxis_KeepsTheOtherCoordinateWithTheTouchOffset_AndAnOnTriggerItemGoesBackWithItsAnimatorOn() {
         GameObject canvas = Obj("Canvas");
         canvas.AddComponent<Canvas>();
         GameObject go = Obj("Tool", canvas);
@@ -477,10 +491,11 @@ public class LevelStepTests : SceneTest {
         canvas.SetActive(true);
         Host.Frame();
         go.GetComponent<IEventSystemItemDrag>()._DragDirection = DragDirection.horizontal;
+        go.GetComponent<ActionItemOnTrigger>().SetTouchOffset(new Vector3(25, 30, 0));
 
         Touch(go, g => {
             g.GetComponent<IEventSystemItemDrag>().OnDrag(Pointer(100, 80));
-            Assert.Equal(new Vector3(100, 30, 0), g.transform.position);
+            Assert.Equal(new Vector3(125, 60, 0), g.transform.position);
             Assert.False(animator.enabled);
         });
         Assert.True(animator.enabled);
