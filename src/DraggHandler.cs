@@ -22,7 +22,8 @@ public class DraggHandler : MonoBehaviour, IBeginDragHandler, IDragHandler, IEnd
     private bool isAnimationPlaying;
 
     /// <summary>
-    /// Follows the pointer every frame; a laser stays still while its animation plays.
+    /// A laser follows the pointer every frame and stays still while its animation plays; another
+    /// tool follows it only while it is dragged, so a tool that no slot took stays where it returned.
     /// </summary>
     private void Update()
     {
@@ -35,7 +36,7 @@ public class DraggHandler : MonoBehaviour, IBeginDragHandler, IDragHandler, IEnd
 
             }
         }
-        else
+        else if (beingDragged == gameObject)
         {
             transform.position = Input.mousePosition;
         }

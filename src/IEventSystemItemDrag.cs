@@ -76,8 +76,9 @@ public class IEventSystemItemDrag : MonoBehaviour, IPointerDownHandler, IDragHan
 		if (moveBackToOrigin)
 		{
 
-			// if item is Already not on position then move slowly on dragged Position
-			if (transform.localPosition != _startPosition)
+			// if item is Already not on position then move slowly on dragged Position; a custom start,
+			// when one is set, is the position it moves to
+			if (transform.localPosition != (_CustomStartPosition != null ? _CustomStartPosition.localPosition : _startPosition))
 			{
                 // interplateValue grows from 0 at each release, so the lerp factor reaches 1 after
                 // about 1 / MoveBackSpeed seconds (1 s at speed 1).

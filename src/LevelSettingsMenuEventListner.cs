@@ -50,13 +50,17 @@ public class LevelSettingsMenuEventListner : MonoBehaviour
     [HideInInspector]
     public GameObject tiltControl;
 
+    // The player's music choice, taken on opening and changed by ToggleMusic; the mute while the
+    // menu is open does not change it.
+    bool musicChoice;
     
 	/// <summary>
-	/// While sound is on, opening the menu mutes music and sets isMusic to false. HideMenu undoes
-	/// both, so the two methods must stay paired.
+	/// While sound is on, opening the menu mutes music and sets isMusic to false. HideMenu gives
+	/// back the player's music choice, so the two methods must stay paired.
 	/// </summary>
 	void Start()
 	{
+        musicChoice = UserPrefs.isMusic;
         SetSoundButtonState();
         if (UserPrefs.isSound)
         {
@@ -91,15 +95,17 @@ public class LevelSettingsMenuEventListner : MonoBehaviour
     {
         Resources.UnloadUnusedAssets();
         SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.MAINMENU);
-        // Music is unmuted only when sound is on, mirroring the mute in Start.
+        // The player's music choice comes back; music is unmuted only when sound is on and that
+        // choice is on, mirroring the mute in Start.
+        UserPrefs.isMusic = musicChoice;
         if (UserPrefs.isSound)
         {
-            SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.UNMUTEMUSIC);
-            UserPrefs.isMusic = true;
-            soundBtn.sprite = sprtSoundOff;
-            // The menu's Start and its sound buttons saved the muted music; what is restored is saved.
-            UserPrefs.Save();
+            if (UserPrefs.isMusic)
+                SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.UNMUTEMUSIC);
+            soundBtn.sprite = sprtSoundOn;
         }
+        // The menu's Start and its sound buttons saved the muted music; what is restored is saved.
+        UserPrefs.Save();
     }
 
     //Privacy link
@@ -168,6 +174,7 @@ public class LevelSettingsMenuEventListner : MonoBehaviour
             UserPrefs.isMusic = true;
             musicBtn.sprite = sprtMusicOn;
         }
+        musicChoice = UserPrefs.isMusic;
         UserPrefs.Save();
         // The volume is taken from isSound even here, so toggling music leaves it unchanged.
         AudioListener.volume = UserPrefs.isSound ? 1 : 0;

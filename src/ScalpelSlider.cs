@@ -15,6 +15,7 @@ public class ScalpelSlider : MonoBehaviour {
     public Image animShow;
     float prevVal, prevVal1;
     bool soundPlay;
+    bool cutOpened;
 
     /// <summary>
     /// The scalpel slider only moves forward: dragging back snaps it to the furthest value reached.
@@ -57,6 +58,10 @@ public class ScalpelSlider : MonoBehaviour {
         }
 
         if ( cutOpeningSlider.value == cutOpeningSlider.maxValue ) {
+            // A drag back snaps to the end again; the opening plays and ends the step only once.
+            if ( cutOpened )
+                return;
+            cutOpened = true;
             animShow.gameObject.SetActive( true );
             StartCoroutine( AnimPlayDelay() );
         }

@@ -332,7 +332,7 @@ public class GameFlowTests : SceneTest {
     }
 
     [Fact]
-    public void Settings_SoundBackOn_KeepsTheSeparateMusicChoice_ToggleSetsTheVolume_AndClosingSavesTheMusicOn() {
+    public void Settings_SoundBackOn_KeepsTheSeparateMusicChoice_ToggleSetsTheVolume_AndClosingGivesBackAndSavesTheMusicChoice() {
         LevelSettingsMenuEventListner settings = Settings();
 
         settings.ToggleSound();
@@ -344,6 +344,22 @@ public class GameFlowTests : SceneTest {
         Assert.False(SoundManager.Instance.musicSource.mute);
         Host.Reset();
         UserPrefs.Load();
+        Assert.True(UserPrefs.isMusic);
+
+        settings = Settings();
+        settings.MuteSound();
+        settings.HideMenu();
+        Host.Reset();
+        UserPrefs.Load();
+        Assert.True(UserPrefs.isMusic);
+        UserPrefs.isSound = true;
+        UserPrefs.isMusic = false;
+        settings = Settings();
+        settings.HideMenu();
+        Assert.True(SoundManager.Instance.musicSource.mute);
+        Assert.False(UserPrefs.isMusic);
+        settings.ToggleMusic();
+        settings.HideMenu();
         Assert.True(UserPrefs.isMusic);
     }
 

@@ -156,7 +156,12 @@ public class LevelStepTests : SceneTest {
         Assert.Equal("Tie the tourniquet", MessageBox.instance.text.text);
         Host.Run(0.7f);
         Assert.Equal(400f, scene.equipmentsTray.transform.localPosition.x);
-        Drag(scene.medicEquipments[0].GetComponent<DraggHandler>(), tasks[0].taskPlacement.transform);
+        DraggHandler tool = scene.medicEquipments[0].GetComponent<DraggHandler>();
+        Input.mousePosition = new Vector3(5, 5, 0);
+        tool.OnBeginDrag(Pointer()); tool.OnDrag(Pointer()); tool.OnEndDrag(Pointer()); // dropped on no slot
+        Host.Frame();
+        Assert.Equal(Vector3.zero, tool.transform.position);
+        Drag(tool, tasks[0].taskPlacement.transform);
         Assert.Same(tasks[0].taskPlacement.transform, scene.medicEquipments[0].transform.parent);
         scene.AnimPlay();
         Host.Run(0.2f);
@@ -330,6 +335,9 @@ public class LevelStepTests : SceneTest {
         Host.Run(0.1f);
         Assert.Equal(CuttingPanelManager.States.Scissors, panel.taskState);
         Assert.True(panel.appendixCuttingPanel.activeSelf);
+        scalpel.cutOpeningSlider.value = 4f;
+        Host.Run(0.1f);
+        Assert.Equal(CuttingPanelManager.States.Scissors, panel.taskState);
 
         for (int i = 0; i < 3; i++) cutter.Cut(null);
         Host.Run(0.2f);
@@ -441,7 +449,7 @@ public class LevelStepTests : SceneTest {
     }
 
     [Fact]
-    public void ActionItem_DragsWithItsActionSprite_AndGlidesBackToItsOriginEachTime() {
+    public void ActionItem_ShowsItsActionSpriteOnlyOverTheWound_AndGlidesBackToItsOriginOrCustomStartEachTime() {
         GameObject canvas = Obj("Canvas");
         canvas.AddComponent<Canvas>();
         GameObject go = Obj("Cotton", canvas);
@@ -467,6 +475,8 @@ public class LevelStepTests : SceneTest {
             item.OnTriggerEnter2D(wound.AddComponent<Collider2D>());
             drag.OnDrag(Pointer(120, 50));
             Assert.Same(item._ActionStateImage, g.GetComponent<Image>().overrideSprite);
+            item.OnTriggerExit2D(wound.GetComponent<Collider2D>());
+            Assert.Null(g.GetComponent<Image>().overrideSprite);
         });
         Assert.Equal(new[] { Item_Drag_State.OnOrigin, Item_Drag_State.Draging, Item_Drag_State.Draging, Item_Drag_State.MovingBack }, states);
         Host.Run(0.2f);
@@ -475,9 +485,14 @@ public class LevelStepTests : SceneTest {
         Assert.Equal(Vector3.zero, go.transform.position);
         Assert.Equal(Item_Drag_State.OnOrigin, states.Last());
 
+        drag._CustomStartPosition = Add<RectTransform>("Home", canvas);
+        drag._CustomStartPosition.localPosition = new Vector3(10, 0, 0);
         Touch(go, g => drag.OnDrag(Pointer(100, 50)));
         Host.Run(0.1f);
-        Assert.InRange(go.transform.position.x, 1f, 99f);
+        Assert.InRange(go.transform.position.x, 11f, 99f);
+        Host.Run(1.2f);
+        Assert.Equal(new Vector3(10, 0, 0), go.transform.position);
+        Assert.Equal(Item_Drag_State.OnOrigin, states.Last());
     }
 
     [Fact]

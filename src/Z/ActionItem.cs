@@ -46,7 +46,7 @@ namespace Z {
             Debug.Log(" Triggered " + gameObject.name + " with " + other.name);
 
             // Only the tag set in the inspector counts, and leaving that collider sets the item
-            // back to idle.
+            // back to idle and clears the action sprite.
             if (other.tag == _OtherItemTag) {
                 _actionState = ActionState.inAction;
 
@@ -55,6 +55,7 @@ namespace Z {
         public void OnTriggerExit2D(Collider2D other) {
             if (other.tag == _OtherItemTag) {
                 _actionState = ActionState.idle;
+                _itemImage.overrideSprite = null;
 
             }
         }
