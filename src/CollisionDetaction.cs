@@ -27,7 +27,7 @@ public class CollisionDetaction : MonoBehaviour {
     public GameObject Tutorial;
     private void OnTriggerEnter ( Collider other ) {
         if ( Tutorial )
-            Tutorial.gameObject.SetActive( false );
+            Tutorial.SetActive( false );
         Debug.Log( other.gameObject.name );
         // Each drop target reacts to an instrument by its GameObject name, and most names also
         // need the matching CuttingPanelManager state.

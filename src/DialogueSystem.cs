@@ -12,7 +12,7 @@ public class DialogueSystem : MonoBehaviour {
     void Start() {
         // Before num goes up, so on the start panel the first line shows there and later calls
         // begin at the second.
-        dialogueText.text = dialogues[num].ToString();
+        dialogueText.text = dialogues[num];
         if (gameObject.transform.parent.name == "LevelStartPanel") {
             num++;//we don't need first dialogue as it is played on level start panel
         }
@@ -24,7 +24,7 @@ public class DialogueSystem : MonoBehaviour {
         LeanTween.moveY(gameObject.GetComponent<RectTransform>(), gameObject.GetComponent<RectTransform>().anchoredPosition3D.y - axis, 0.6f).setEase(LeanTweenType.easeOutSine).setDelay(0f);
       
         if (gameObject.transform.parent.name == "LevelStartPanel") {
-            dialogueText.text = dialogues[num].ToString();
+            dialogueText.text = dialogues[num];
         }
 
         num++;
@@ -35,7 +35,7 @@ public class DialogueSystem : MonoBehaviour {
             nextDialogueButton.SetActive(false);
         }
         else if (gameObject.transform.parent.name != "LevelStartPanel") {
-            dialogueText.text = dialogues[num].ToString();
+            dialogueText.text = dialogues[num];
         }
 
 

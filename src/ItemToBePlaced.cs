@@ -67,7 +67,7 @@ public class ItemToBePlaced : MonoBehaviour, IDropHandler, IPointerEnterHandler 
                 SceneManager1.Instance.AnimPlay();
                 Debug.Log("Tutorial here");
                 if (Tutorial) {
-                    Tutorial.gameObject.SetActive(false);
+                    Tutorial.SetActive(false);
                 }
 
             }
@@ -147,7 +147,7 @@ public class ItemToBePlaced : MonoBehaviour, IDropHandler, IPointerEnterHandler 
     /// </summary>
     public void LocalPlacements() {
         LocalCount++;
-        Debug.Log(CutAndWoundManager.Instance.currenttaskState + " placing = " + LocalCount.ToString());
+        Debug.Log(CutAndWoundManager.Instance.currenttaskState + " placing = " + LocalCount);
         if (LocalCount >= Threshold_To_Enable_Next) {
             LocalCount = 0;
             Debug.Log("This Wound Completed");

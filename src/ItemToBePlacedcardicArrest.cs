@@ -27,9 +27,9 @@ public class ItemToBePlacedcardicArrest : MonoBehaviour, IDropHandler {
         if (!item && gameObject.name == DragHandlerCardicArrest.beingDragged.name) {
 
             if (Tutorial) {
-                Tutorial.gameObject.SetActive(false);
+                Tutorial.SetActive(false);
                 if (IsDestroy) {
-                    Destroy(Tutorial.gameObject);
+                    Destroy(Tutorial);
 
                 }
             }

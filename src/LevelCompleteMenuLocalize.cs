@@ -74,7 +74,7 @@ public class LevelCompleteMenuLocalize : MonoBehaviour
 
         //Analytics
         SingeltonBase<GAManager>.Instance.LogProgressionEvent(GameAnalyticsSDK.GAProgressionStatus.Complete, "LevelComplete", "indoor", "Level" + UserPrefs.currentLevel, totalCashInt);
-        SingeltonBase<GAManager>.Instance.LogDesignEvent("LevelComplete:Level" + UserPrefs.currentLevel + ":Name" + UserPrefs.levelName.ToString());
+        SingeltonBase<GAManager>.Instance.LogDesignEvent("LevelComplete:Level" + UserPrefs.currentLevel + ":Name" + UserPrefs.levelName);
      
         UserPrefs.Save();
     }

@@ -18,7 +18,7 @@ public class LevelCrashMenuLocalize : MonoBehaviour
         SingeltonBase<SubMenusManager>.Instance.DisableHud();
         //Analytics
         SingeltonBase<GAManager>.Instance.LogProgressionEvent(GameAnalyticsSDK.GAProgressionStatus.Fail, "LevelFail", "indoor", "Level" + UserPrefs.currentLevel, 0);
-        SingeltonBase<GAManager>.Instance.LogDesignEvent("LevelFailed:Level" + UserPrefs.currentLevel + ":Name" + UserPrefs.levelName.ToString());
+        SingeltonBase<GAManager>.Instance.LogDesignEvent("LevelFailed:Level" + UserPrefs.currentLevel + ":Name" + UserPrefs.levelName);
        
         UserPrefs.Save();
     }

@@ -89,7 +89,7 @@ public class SceneManager1 : MonoBehaviour {
         // Step 3 plays no animation. Jumping straight to tasks.Length ends the run, and end is
         // still true from the last EndTask, since only the finishing block resets it.
         if ( taskNumber == 3 ) {
-            tasks[ taskNumber ].taskPlacement.gameObject.GetComponent<UnityEngine.UI.Image>().enabled = false;
+            tasks[ taskNumber ].taskPlacement.GetComponent<UnityEngine.UI.Image>().enabled = false;
             taskNumber = tasks.Length;
         }
         else {

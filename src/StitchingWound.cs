@@ -45,7 +45,7 @@ public class StitchingWound : MonoBehaviour
             TutorialImage.SetActive(false);
         }
         countStitch += 1;
-        Debug.Log(countStitch + " : " + ReqNoOfStitches.ToString());
+        Debug.Log(countStitch + " : " + ReqNoOfStitches);
         appendixImage.sprite = nextImage;
         if (countStitch == ReqNoOfStitches)
         {

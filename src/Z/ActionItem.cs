@@ -118,11 +118,11 @@ namespace Z {
         /// </summary>
         protected override void TouchBegin(PointerEventData eventdata) {
             base.TouchBegin(eventdata);
-            transform.gameObject.GetComponent<Animator>().enabled = false;
+            GetComponent<Animator>().enabled = false;
         }
         protected override void TouchEnd(PointerEventData eventdata) {
             base.TouchEnd(eventdata);
-            transform.gameObject.GetComponent<Animator>().enabled = true;
+            GetComponent<Animator>().enabled = true;
             // Once released, the item always goes back to its origin.
             ObjectBackToOrigin();
         }

@@ -60,7 +60,7 @@ namespace Z
                 gameObject.AddComponent<IEventSystemItemDrag>();
             }
 
-            _dragComponent = GetComponent<IEventSystemItemDrag>() as IEventSystemItemDrag;
+            _dragComponent = GetComponent<IEventSystemItemDrag>();
             _dragComponent.MoveBackSpeed = 1;
             _dragComponent.ReturnToOrigin = _shouldMoveBack;
         }
