@@ -82,8 +82,7 @@ public class IEventSystemItemDrag : MonoBehaviour, IPointerDownHandler, IDragHan
 			{
                 // interplateValue grows from 0 at each release, so the lerp factor reaches 1 after
                 // about 1 / MoveBackSpeed seconds (1 s at speed 1).
-                float Step = (MoveBackSpeed) * Time.deltaTime;
-                interplateValue += Step;
+                interplateValue += MoveBackSpeed * Time.deltaTime;
                 //Lerp position slowly after each frame
                 if (_CustomStartPosition != null)
                 {
@@ -134,8 +133,7 @@ public class IEventSystemItemDrag : MonoBehaviour, IPointerDownHandler, IDragHan
 
     private void DragWithOffset(PointerEventData eventData)
     {
-        Vector3 temp = new Vector3(eventData.position.x, eventData.position.y, 0);
-        transform.localPosition = temp + _Offset;
+        transform.localPosition = new Vector3(eventData.position.x, eventData.position.y, 0) + _Offset;
 
     }
 

@@ -125,9 +125,6 @@ public class LevelCompleteMenuLocalize : MonoBehaviour
 
     void setEpisodeMessage()
     {
-        string currentEpisode = string.Empty;
-      
-
     }
   
 

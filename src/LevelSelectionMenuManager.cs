@@ -63,7 +63,7 @@ public class LevelSelectionMenuManager : MonoBehaviour
 	{
 		panels[currentPanel].SetActive(false);
 		// Wraps from the first panel to the last.
-		currentPanel = (currentPanel==0) ? currentPanel=panels.Length-1 : currentPanel-1;
+		currentPanel = (currentPanel==0) ? panels.Length-1 : currentPanel-1;
 		panels[currentPanel].SetActive(true);
 		// Resets to the centre first because MoveFrom animates from x = -700 back to this
 		// position.
@@ -74,7 +74,7 @@ public class LevelSelectionMenuManager : MonoBehaviour
 	public void RightPanel()
 	{
 		panels[currentPanel].SetActive(false);
-		currentPanel = (currentPanel==panels.Length-1) ? currentPanel=0 : currentPanel+1 ;
+		currentPanel = (currentPanel==panels.Length-1) ? 0 : currentPanel+1 ;
 		panels[currentPanel].SetActive(true);
 		panels[currentPanel].transform.localPosition = new Vector3(0,0,0);
 		iTween.MoveFrom(panels[currentPanel], iTween.Hash("x", 700, "time", 1.3f,"isLocal",true,"easeType", iTween.EaseType.easeOutCubic));	
