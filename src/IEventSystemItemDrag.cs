@@ -57,7 +57,7 @@ public class IEventSystemItemDrag : MonoBehaviour, IPointerDownHandler, IDragHan
 	Vector3 _positionToMove;
 	RectTransform _rectTransform;
     public bool _drag;
-    float interplateValue;
+    float interpolateValue;
     #endregion
 
     void Start()
@@ -80,18 +80,18 @@ public class IEventSystemItemDrag : MonoBehaviour, IPointerDownHandler, IDragHan
 			// when one is set, is the position it moves to
 			if (transform.localPosition != (_CustomStartPosition != null ? _CustomStartPosition.localPosition : _startPosition))
 			{
-                // interplateValue grows from 0 at each release, so the lerp factor reaches 1 after
+                // interpolateValue grows from 0 at each release, so the lerp factor reaches 1 after
                 // about 1 / MoveBackSpeed seconds (1 s at speed 1).
-                interplateValue += MoveBackSpeed * Time.deltaTime;
+                interpolateValue += MoveBackSpeed * Time.deltaTime;
                 //Lerp position slowly after each frame
                 if (_CustomStartPosition != null)
                 {
-                    transform.localPosition = Vector2.Lerp(transform.localPosition, _CustomStartPosition.localPosition, Mathf.Clamp01(interplateValue));
+                    transform.localPosition = Vector2.Lerp(transform.localPosition, _CustomStartPosition.localPosition, Mathf.Clamp01(interpolateValue));
                 }
 
                 else
                 {
-                    transform.localPosition = Vector2.Lerp(transform.localPosition, _startPosition, Mathf.Clamp01(interplateValue));
+                    transform.localPosition = Vector2.Lerp(transform.localPosition, _startPosition, Mathf.Clamp01(interpolateValue));
                 }
 
 			}
@@ -143,32 +143,32 @@ public class IEventSystemItemDrag : MonoBehaviour, IPointerDownHandler, IDragHan
         if (!_drag)
             return;
 
-        Vector3 tempPos;
+        Vector3 worldPoint;
 
               
         // The screen point is projected onto the parent Canvas plane; if it misses, the item stays
         // where it is this frame.
-        if (!RectTransformUtility.ScreenPointToWorldPointInRectangle(GetComponentInParent<Canvas>().GetComponent<RectTransform>(), eventData.position, eventData.pressEventCamera, out tempPos))
+        if (!RectTransformUtility.ScreenPointToWorldPointInRectangle(GetComponentInParent<Canvas>().GetComponent<RectTransform>(), eventData.position, eventData.pressEventCamera, out worldPoint))
         {
             return;
         }
 
-        Vector3 temp = new Vector3(tempPos.x, tempPos.y, 0) + _Offset;
+        Vector3 targetPosition = new Vector3(worldPoint.x, worldPoint.y, 0) + _Offset;
 
         // On a locked axis the current world coordinate is kept, so the item moves only along the
         // free axis.
         if (_DragDirection == DragDirection.horizontal)
-            temp = new Vector3(temp.x, transform.position.y, temp.z);
+            targetPosition = new Vector3(targetPosition.x, transform.position.y, targetPosition.z);
 
 
         if (_DragDirection == DragDirection.vertical)
-            temp = new Vector3(transform.position.x, temp.y, temp.z);
+            targetPosition = new Vector3(transform.position.x, targetPosition.y, targetPosition.z);
 
-        _rectTransform.position = temp;
+        _rectTransform.position = targetPosition;
 
 
-		Vector3[] v = new Vector3[4];
-		GetComponent<RectTransform>().GetWorldCorners(v);
+		Vector3[] corners = new Vector3[4];
+		GetComponent<RectTransform>().GetWorldCorners(corners);
 		bool allow = false;
         
 
@@ -202,7 +202,7 @@ public class IEventSystemItemDrag : MonoBehaviour, IPointerDownHandler, IDragHan
         if (ReturnToOrigin)
         {
 			moveBackToOrigin = true;
-            interplateValue = 0f;
+            interpolateValue = 0f;
         }
 
         else

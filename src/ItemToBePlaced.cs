@@ -16,7 +16,7 @@ public class ItemToBePlaced : MonoBehaviour, IDropHandler, IPointerEnterHandler 
     /// slot.
     /// </summary>
     public static int count = 0;
-    public static int count1 = 0;
+    public static int cottonCount = 0;
 
     public int NoOfitems = 4;
 
@@ -48,19 +48,19 @@ public class ItemToBePlaced : MonoBehaviour, IDropHandler, IPointerEnterHandler 
         if (!WoundAndCutStage) {
             if (transform.childCount > 0 && SceneManager1.Instance.taskState == SceneManager1.States.Cotton) {
                 SingeltonBase<SoundManager>.Instance.PlaySwipeSound();
-                Debug.Log(count1);
+                Debug.Log(cottonCount);
                 transform.GetChild(0).gameObject.SetActive(true);
                 GetComponent<CanvasGroup>().blocksRaycasts = false;
                 GetComponent<CanvasGroup>().interactable = false;
                 Debug.Log("Point Finished");
-                count1++;
+                cottonCount++;
                 // After five sweeps the task ends, and the counter drops to -1000 so more sweeps
                 // cannot reach five again before OnDisable resets it.
-                if (count1 >= 5) {
+                if (cottonCount >= 5) {
                     OnJobFinished.Invoke(0f);
                     SceneManager1.Instance.EndTask();
 
-                    count1 = -1000;
+                    cottonCount = -1000;
                 }
             }
             else if (SceneManager1.Instance.taskState == SceneManager1.States.DecideWoundRinse || SceneManager1.Instance.taskState == SceneManager1.States.Needle || SceneManager1.Instance.taskState == SceneManager1.States.bandage) {
@@ -111,9 +111,9 @@ public class ItemToBePlaced : MonoBehaviour, IDropHandler, IPointerEnterHandler 
             else if (transform.childCount > 0 && CutAndWoundManager.Instance.currenttaskState == SceneManager1.States.Sanitizer && itemType == SceneManager1.States.Sanitizer) {
                 // Sweeps less than 0.2 seconds apart are ignored; for example, a sweep at 3.0s
                 // blocks any other until 3.2s.
-                if (timepassed == 0f || timepassed < Time.time) {
+                if (nextSweepTime == 0f || nextSweepTime < Time.time) {
                     SingeltonBase<SoundManager>.Instance.PlaySwipeSound();
-                    timepassed = Time.time + 0.2f;
+                    nextSweepTime = Time.time + 0.2f;
                     GetComponent<SpriteFade>().StartFadeImage();
 
                     GetComponent<CanvasGroup>().blocksRaycasts = false;
@@ -127,7 +127,7 @@ public class ItemToBePlaced : MonoBehaviour, IDropHandler, IPointerEnterHandler 
                         count = 0;
                         // The gate is reset along with the count, so the next sanitizer round can
                         // begin straight away.
-                        timepassed = 0f;
+                        nextSweepTime = 0f;
                     }
                 }
             }
@@ -165,11 +165,11 @@ public class ItemToBePlaced : MonoBehaviour, IDropHandler, IPointerEnterHandler 
     }
 
     private void OnDisable() {
-        count1 = 0;
+        cottonCount = 0;
     }
 
     /// <summary>
     /// Static, so the 0.2 second gate applies to all slots together rather than to each slot.
     /// </summary>
-    private static float timepassed = 0;
+    private static float nextSweepTime = 0;
 }

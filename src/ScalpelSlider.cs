@@ -13,7 +13,7 @@ public class ScalpelSlider : MonoBehaviour {
     public Sprite[] appendixOutSprites;
     public Sprite[] appendixCloseSprites;
     public Image animShow;
-    float prevVal, prevVal1;
+    float prevCutOpeningVal, prevScalpelVal;
     bool soundPlay;
     bool cutOpened;
 
@@ -21,12 +21,12 @@ public class ScalpelSlider : MonoBehaviour {
     /// The scalpel slider only moves forward: dragging back snaps it to the furthest value reached.
     /// </summary>
     public void ChangeVal () {
-        if ( SclaperSlider.value < prevVal1 ) {
-            SclaperSlider.value = prevVal1;
+        if ( SclaperSlider.value < prevScalpelVal ) {
+            SclaperSlider.value = prevScalpelVal;
 
         }
         else {
-            prevVal1 = SclaperSlider.value;
+            prevScalpelVal = SclaperSlider.value;
             // The cut sound plays at most once every 0.65 s while the slider moves.
             if ( !soundPlay ) {
                 SoundManager.Instance.PlayCutSound();
@@ -49,11 +49,11 @@ public class ScalpelSlider : MonoBehaviour {
         soundPlay = false;
     }
     public void CutOpening () {
-        if ( cutOpeningSlider.value < prevVal ) {
-            cutOpeningSlider.value = prevVal;
+        if ( cutOpeningSlider.value < prevCutOpeningVal ) {
+            cutOpeningSlider.value = prevCutOpeningVal;
         }
         else {
-            prevVal = cutOpeningSlider.value;
+            prevCutOpeningVal = cutOpeningSlider.value;
 
         }
 

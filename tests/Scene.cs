@@ -17,8 +17,8 @@ public abstract class SceneTest {
         PlayerPrefs.DeleteAll();
         UserPrefs.Load();
         TapdaqListener.ActionOnCPClick = null;
-        ItemToBePlaced.count = ItemToBePlaced.count1 = ItemToBePlaced.LocalCount = 0;
-        typeof(ItemToBePlaced).GetField("timepassed", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0f);
+        ItemToBePlaced.count = ItemToBePlaced.cottonCount = ItemToBePlaced.LocalCount = 0;
+        typeof(ItemToBePlaced).GetField("nextSweepTime", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0f);
         ScissorCutting.count = StitchingWound.countStitch = 0;
         CardicArrestButtons.counter = ItemToBePlacedcardicArrest.counter = 0;
     }
