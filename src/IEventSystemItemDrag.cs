@@ -22,11 +22,6 @@ public class IEventSystemItemDrag : MonoBehaviour, IPointerDownHandler, IDragHan
     public event Action ObjectBackToOrigin;
     #endregion
 
-    #region Enums
-    
-	
-	#endregion
-	
 	#region Public Variables
 	
     public bool ReturnToOrigin;

@@ -14,14 +14,7 @@ namespace Z {
         public ActionState _actionState;
         ItemAnimationHelper _AnimationHelper;
 
-
-        #endregion
-        #region Variables
-
         public string _OtherItemTag = string.Empty;
-
-        #endregion
-        #region Variables
 
         protected virtual ItemAnimationHelper AnimationHelper {
             get {
@@ -98,10 +91,6 @@ namespace Z {
 
     }
     public class ActionItemOnTrigger : ActionItem {
-        #region Variables
-
-        #endregion
-
         #region Unity Methods
 
         private void OnTriggerEnter2D(Collider2D other) {
