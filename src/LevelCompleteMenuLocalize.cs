@@ -41,9 +41,9 @@ public class LevelCompleteMenuLocalize : MonoBehaviour
 
         SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.APPLAUSESOUND);
     
-        // Level 11 is treated as the last one. Next and the first home button are hidden, and the
-        // buttons below never move currentLevel past 11.
-        if (UserPrefs.currentLevel == 11)
+        // The last level, one reward a level, hides next and the first home button, and the
+        // buttons below never move currentLevel past it.
+        if (UserPrefs.currentLevel == Constants.LEVELCOMPLETEREWARDS.Length)
         {
             nextBtn.SetActive(false);
             homeBtn1.SetActive(false);
@@ -85,7 +85,7 @@ public class LevelCompleteMenuLocalize : MonoBehaviour
         // the action is in place before the ad step.
         TapdaqListener.ActionOnCPClick = () =>
         {
-            if (UserPrefs.currentLevel != 11)
+            if (UserPrefs.currentLevel != Constants.LEVELCOMPLETEREWARDS.Length)
             {
                 UserPrefs.currentLevel++;
             }
@@ -101,7 +101,7 @@ public class LevelCompleteMenuLocalize : MonoBehaviour
     {
         TapdaqListener.ActionOnCPClick = () =>
         {
-           if (UserPrefs.currentLevel != 11)
+           if (UserPrefs.currentLevel != Constants.LEVELCOMPLETEREWARDS.Length)
             {
                 UserPrefs.currentLevel++;
             }
