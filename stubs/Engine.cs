@@ -119,7 +119,3 @@ namespace UnityEngine {
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
     public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
 }
-
-namespace UnityEngine.SocialPlatforms {
-    public interface ISocialPlatform { }
-}
